@@ -1,0 +1,29 @@
+using GALREVAN.Framework.Business;
+using GALREVAN.Framework.Logging;
+using GALREVAN.Framework.Logging.Models.Enums;
+using GALREVAN.Identity.Business.Services;
+
+namespace GALREVAN.UserMng.Integrations.LogServiceTracking;
+
+/// <summary>
+/// Writes one audit entry when right–role mappings are saved, recorded as a create event.
+/// </summary>
+public class TrackRightMapRoleAfterSavedInterceptor : IRightMapRoleAfterSavedInterceptor
+{
+    public int Order { get; } = 99;
+    private readonly ILoggingService _loggingService;
+
+    public TrackRightMapRoleAfterSavedInterceptor(
+        ILoggingService loggingService
+    )
+    {
+        _loggingService = loggingService;
+    }
+
+    public virtual async Task Intercept(System.Guid applicationId, IEnumerable<long> ids, string message, RequestUser actor)
+    {
+        // The entry is filed under the user–role service and entity name, not the right–role ones
+        // used on delete.
+        await _loggingService.TrackEventAsync(applicationId, actor, nameof(UserMapRoleService), ActionEvent.Create, "IdmUserMapRole", string.Join(",", ids.Select(x => x.ToString())), message);
+    }
+}
