@@ -22,8 +22,6 @@ public class TrackRightMapRoleAfterSavedInterceptor : IRightMapRoleAfterSavedInt
 
     public virtual async Task Intercept(System.Guid applicationId, IEnumerable<long> ids, string message, RequestUser actor)
     {
-        // The entry is filed under the user–role service and entity name, not the right–role ones
-        // used on delete.
-        await _loggingService.TrackEventAsync(applicationId, actor, nameof(UserMapRoleService), ActionEvent.Create, "IdmUserMapRole", string.Join(",", ids.Select(x => x.ToString())), message);
+        await _loggingService.TrackEventAsync(applicationId, actor, nameof(RightMapRoleService), ActionEvent.Create, "IdmRightMapRole", string.Join(",", ids.Select(x => x.ToString())), message);
     }
 }

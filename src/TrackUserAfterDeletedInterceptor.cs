@@ -27,13 +27,13 @@ public class TrackUserAfterDeletedInterceptor : IUserAfterDeletedInterceptor
     /// </summary>
     public virtual async Task Intercept(System.Guid applicationId, IdmUser deletedUser, RequestUser actor)
     {
-        await _loggingService.TrackEventAsync(applicationId, actor, nameof(UserService), ActionEvent.Create, "IdmUser", deletedUser.Name, "DeleteUsers");
+        await _loggingService.TrackEventAsync(applicationId, actor, nameof(UserService), ActionEvent.Delete, "IdmUser", deletedUser.Name, "DeleteUsers");
     }
 
     public virtual async Task Intercept(System.Guid applicationId, IEnumerable<IdmUser> deletedUsers, RequestUser actor)
     {
         // Names are comma-joined, so a name containing a comma cannot be told apart from two names
         // in the stored identifier.
-        await _loggingService.TrackEventAsync(applicationId, actor, nameof(UserService), ActionEvent.Create, "IdmUser", string.Join(",", deletedUsers.Select(x => x.Name)), "DeleteUsers");
+        await _loggingService.TrackEventAsync(applicationId, actor, nameof(UserService), ActionEvent.Delete, "IdmUser", string.Join(",", deletedUsers.Select(x => x.Name)), "DeleteUsers");
     }
 }

@@ -26,7 +26,7 @@ public class TrackUserAfterSavedInterceptor : IUserAfterSavedInterceptor
     {
         // A null message is stored as an empty string; the user is identified by id here, unlike
         // deletions, which use the name.
-        await _loggingService.TrackEventAsync(applicationId, actor, nameof(UserService), ActionEvent.Delete, "IdmUser", updatedUser.Id.ToString(), message ?? "");
+        await _loggingService.TrackEventAsync(applicationId, actor, nameof(UserService), ActionEvent.Create, "IdmUser", updatedUser.Id.ToString(), message ?? "");
 
     }
     public Task Intercept(System.Guid applicationId, IdmUser oldUser, IdmUser updatedUser, RequestUser actor)
