@@ -1,5 +1,6 @@
-// The start: plays the identity host's part, which can't be had here. It registers the trackers,
-// calls every hook once as the host would after a save or delete, and prints what was tracked.
+// A short host program that plays the identity host's part, which can't be had here. It registers
+// the trackers, calls every hook once as the host would after a save or delete, and prints what was
+// tracked.
 using GALREVAN.Framework.Business;
 using GALREVAN.Framework.Logging;
 using GALREVAN.Identity.Business.Services;
